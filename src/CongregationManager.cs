@@ -116,10 +116,7 @@ public class CongregationManager : MonoBehaviour {
 				// tagged congregants.
 				randomlySelectedCongregants[i] = (byte) Mathf.RoundToInt(Random.Range(0,congregants.Length));
 
-				foreach(byte choice in randomlySelectedCongregants){
-					if (choice != randomlySelectedCongregants[i]) 
-						numberAccepted = true;
-				}
+				numberAccepted = System.Array.IndexOf(randomlySelectedCongregants, randomlySelectedCongregants[i], 0, i) < 0;
 			}
 		}
 
