@@ -17,7 +17,7 @@ public class RuleTests : Play {
 		var kinds = new[] {
 			(0f, 0f, new Vector2(-20, -5), new Vector2(20, 5), new Vector2(20, -5)),
 			(-30f, 10f, new Vector2(-20, 5), new Vector2(20, -5), new Vector2(20, 5)),
-			(30f, -10f, new Vector2(20, -5), new Vector2(-20, 5), new Vector2(20, 5)),
+			(30f, 0f, new Vector2(20, -5), new Vector2(-20, 5), new Vector2(20, 5)),
 			(30f, 10f, new Vector2(20, 5), new Vector2(-20, -5), new Vector2(-20, 5)),
 		};
 		foreach (var (age, conservativeness, pleases, upsets, leaves) in kinds) {
