@@ -206,7 +206,10 @@ namespace UnityEngine {
 			for (int i = 0; i < colliders.Length; i++) {
 				for (int j = i + 1; j < colliders.Length; j++) {
 					Vector3 apart = positions[i] - positions[j];
-					if (apart.x * apart.x + apart.y * apart.y >= 1 || !now.Add((colliders[i], colliders[j])) || touching.Contains((colliders[i], colliders[j])))
+					if (apart.x * apart.x + apart.y * apart.y >= 1)
+						continue;
+					now.Add((colliders[i], colliders[j]));
+					if (touching.Contains((colliders[i], colliders[j])))
 						continue;
 					Enter(colliders[i], colliders[j]);
 					Enter(colliders[j], colliders[i]);

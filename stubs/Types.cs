@@ -143,7 +143,7 @@ namespace UnityEngine {
 	public class Collider2D : Component { }
 
 	public class Camera : Component {
-		public static Camera main => Loop.objects.Find(g => g.tag == "MainCamera" && g.activeInHierarchy)?.GetComponent<Camera>();
+		public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera").FirstOrDefault()?.GetComponent<Camera>();
 	}
 }
 
