@@ -18,13 +18,11 @@ public class GGJFadeOut : MonoBehaviour {
 	IEnumerator FadeOutImage () {
 		Color currentColor = thisImage.color;
 		Color targetColor = new Color(1f,1f,1f,0f);
-		Color deltaColor = thisImage.color;
 		float fadeAmount = 0;
 		yield return new WaitForSeconds(1);
 
 		while(fadeAmount < 1) {
-			deltaColor = Color.Lerp(currentColor,targetColor,fadeAmount);
-			thisImage.color = deltaColor;
+			thisImage.color = Color.Lerp(currentColor,targetColor,fadeAmount);
 			fadeAmount += Time.deltaTime * 0.75f;
 			yield return null;
 		}
