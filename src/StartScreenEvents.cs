@@ -81,13 +81,11 @@ public class StartScreenEvents : MonoBehaviour
         Vector3 newFlamesPosition = new Vector3(0f, flamesTransform.position.y, 0f);
         Vector3 currentFlamesPosition = flamesTransform.position;
         float lerpTime = 0f;
-        float particleRadius = 0.01f;
 
         while (lerpTime < 1f)
         {
             flamesTransform.position = Vector3.Lerp(currentFlamesPosition, newFlamesPosition, lerpTime);
-            particleRadius = Mathf.Lerp(0.01f, 10f, lerpTime);
-            flamesParticleShape.radius = particleRadius;
+            flamesParticleShape.radius = Mathf.Lerp(0.01f, 10f, lerpTime);
             lerpTime += Time.deltaTime;
 
             yield return null;
@@ -102,13 +100,11 @@ public class StartScreenEvents : MonoBehaviour
     {
         Color startColor = image.color;
         Color newColor = new Color(1f, 1f, 1f, 0f);
-        Color oldColor = image.color;
         float fadeTime = 0f;
 
         while (fadeTime < 1f)
         {
-            oldColor = Color.Lerp(startColor, newColor, fadeTime); ;
-            image.color = oldColor;
+            image.color = Color.Lerp(startColor, newColor, fadeTime);
             fadeTime += Time.deltaTime * 0.75f;
 
             yield return null;
